@@ -5,7 +5,6 @@ using Spire.Doc;
 using Spire.Doc.Documents;
 using Spire.Doc.Fields;
 using Spire.Doc.Formatting;
-using Spire.Doc.Reporting;
 using System;
 using System.Collections.Generic;
 using System.Data;
@@ -46,7 +45,7 @@ namespace Report
             // adds "\\" before a file name.
             System.Reflection.Module pathModule = System.Reflection.Assembly.GetExecutingAssembly().GetModules()[0];
             string pathM = pathModule.FullyQualifiedName;
-            pathM = pathM.Substring(0, pathM.LastIndexOf("\\"));
+            pathM = pathM.Substring(0, pathM.LastIndexOf(Path.DirectorySeparatorChar));
             return pathM;
         }
         private void Form1_Load(object sender, EventArgs e)
