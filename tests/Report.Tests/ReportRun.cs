@@ -22,6 +22,50 @@ namespace Report.Tests
     static class ReportRun
     {
         /// <summary>
+        /// A data file of a table with a heading row and a two-column table, which has none.
+        /// </summary>
+        public const string TwoTables = @"kkkk
+2
+3
+SYSTEM DATA
+Item
+Value
+Unit
+Flow
+12
+m3/h
+kkkk
+2
+2
+PUMP
+Name
+P-1
+Head
+30
+";
+
+        /// <summary>
+        /// A data file of a PIPING RESULTS DATA block with two Pipe SCH values.
+        /// </summary>
+        public const string SeveralPipeSch = @"kkkk
+4
+3
+PIPING RESULTS DATA
+Pipe
+Pipe SCH
+Flow
+1
+Sch40
+2
+2
+Sch80
+3
+3
+Sch40
+4
+";
+
+        /// <summary>
         /// A new folder with the data file and the template as data.dat, template.doc and
         /// template.pdf, and wjm.dat in programDir naming them and the report R.doc in the folder.
         /// </summary>

@@ -11,25 +11,7 @@ namespace Report.Tests
         [Fact]
         public void TablesThenTemplateWithHeaderAndPageFields()
         {
-            string dir = ReportRun.Inputs(@"kkkk
-2
-3
-SYSTEM DATA
-Item
-Value
-Unit
-Flow
-12
-m3/h
-kkkk
-2
-2
-PUMP
-Name
-P-1
-Head
-30
-", ReportRun.ProgramDir);
+            string dir = ReportRun.Inputs(ReportRun.TwoTables, ReportRun.ProgramDir);
 
             Assert.Equal(1, ReportRun.Export(true));   // the open fails here (NOTES.md)
 
@@ -106,23 +88,7 @@ Row
         [Fact]
         public void SeveralPipeSchValuesAreCodedWithLetters()
         {
-            string dir = ReportRun.Inputs(@"kkkk
-4
-3
-PIPING RESULTS DATA
-Pipe
-Pipe SCH
-Flow
-1
-Sch40
-2
-2
-Sch80
-3
-3
-Sch40
-4
-", ReportRun.ProgramDir);
+            string dir = ReportRun.Inputs(ReportRun.SeveralPipeSch, ReportRun.ProgramDir);
 
             ReportRun.Export(true);
 
