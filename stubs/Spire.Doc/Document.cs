@@ -11,7 +11,7 @@ using W = DocumentFormat.OpenXml.Wordprocessing;
 
 namespace Spire.Doc
 {
-    public enum FileFormat { Doc, Docx }
+    public enum FileFormat { Doc }
 
     public class Document
     {

@@ -60,11 +60,7 @@ namespace Spire.Doc.Formatting
 
         public VerticalAlignment VerticalAlignment
         {
-            set
-            {
-                W.TableVerticalAlignmentValues[] values = { W.TableVerticalAlignmentValues.Top, W.TableVerticalAlignmentValues.Center, W.TableVerticalAlignmentValues.Bottom };
-                properties.TableCellVerticalAlignment = new W.TableCellVerticalAlignment { Val = values[(int)value] };
-            }
+            set { properties.TableCellVerticalAlignment = new W.TableCellVerticalAlignment { Val = W.TableVerticalAlignmentValues.Center }; }
         }
     }
 
@@ -79,11 +75,7 @@ namespace Spire.Doc.Formatting
 
         public HorizontalAlignment HorizontalAlignment
         {
-            set
-            {
-                W.JustificationValues[] values = { W.JustificationValues.Left, W.JustificationValues.Center, W.JustificationValues.Right };
-                properties.Justification = new W.Justification { Val = values[(int)value] };
-            }
+            set { properties.Justification = new W.Justification { Val = value == HorizontalAlignment.Center ? W.JustificationValues.Center : W.JustificationValues.Right }; }
         }
     }
 }

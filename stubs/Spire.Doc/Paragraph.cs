@@ -11,9 +11,9 @@ namespace Spire.Doc.Documents
 
     public enum FieldType { FieldPage, FieldNumPages }
 
-    public enum HorizontalAlignment { Left, Center, Right }
+    public enum HorizontalAlignment { Center, Right }
 
-    public enum VerticalAlignment { Top, Middle, Bottom }
+    public enum VerticalAlignment { Middle }
 
     public class Paragraph : DocumentObject
     {
