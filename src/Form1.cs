@@ -467,7 +467,7 @@ namespace Report
                                     int columnsIndex = 0;
                                     for (int i = 0; i < lb.Count; i++)
                                     {
-                                        if (!lb[i].Equals("Pipe SCH"))
+                                        if (!lb[i].Trim().Equals("Pipe SCH"))
                                         {
                                             dataTable1.Rows[0].Height = 13;
                                             w1Para = dataTable1.Rows[0].Cells[columnsIndex].AddParagraph();
@@ -627,7 +627,7 @@ namespace Report
                                         dataTable1.Rows[0].Height = 13;
                                         w1Para = dataTable1.Rows[0].Cells[i].AddParagraph();
                                         string jdsf = lb[i];
-                                        if (lb[i].Equals("Pipe SCH")) jdsf = "Pipe Code";
+                                        if (lb[i].Trim().Equals("Pipe SCH")) jdsf = "Pipe Code";
                                         TextRange text = w1Para.AppendText(jdsf);
                                         text.CharacterFormat.FontSize = 12;
                                         dataTable1.Rows[0].Cells[i].CellFormat.VerticalAlignment = VerticalAlignment.Middle; //垂直居中
@@ -1045,7 +1045,8 @@ namespace Report
                 // The same page rectangle is used here and in mergePDFFiles, since imported pages
                 // are placed at the origin without scaling.
                 iTextSharp.text.Document pdfDocument = new iTextSharp.text.Document(HeaderAndFooterEvent.rect);
-                PdfWriter pdfWriter = PdfWriter.GetInstance(pdfDocument, new FileStream(wjname2, FileMode.Create));
+                FileStream pdfStream = new FileStream(wjname2, FileMode.Create);
+                PdfWriter pdfWriter = PdfWriter.GetInstance(pdfDocument, pdfStream);
                 pdfDocument.Open();
                 HeaderAndFooterEvent eventObj = new HeaderAndFooterEvent();
                 pdfWriter.PageEvent = eventObj;
@@ -1230,7 +1231,7 @@ namespace Report
 
                                     for (int i = 0; i < lb.Count; i++)
                                     {
-                                        if (!lb[i].Equals("Pipe SCH"))
+                                        if (!lb[i].Trim().Equals("Pipe SCH"))
                                         {
                                             if (y - 1 != 2)
                                             {
@@ -1338,7 +1339,7 @@ namespace Report
                                     for (int i = 0; i < lb.Count; i++)
                                     {
                                         string jdsf = lb[i];
-                                        if (lb[i].Equals("Pipe SCH")) jdsf = "Pipe Code";
+                                        if (lb[i].Trim().Equals("Pipe SCH")) jdsf = "Pipe Code";
                                         HeaderAndFooterEvent.SetFont(BaseColor.WHITE, 12, iTextSharp.text.Font.NORMAL); //应使用在写入之前
                                         PdfPCell cell1o = PdfCell(jdsf, iTextSharp.text.Element.ALIGN_CENTER, iTextSharp.text.Element.ALIGN_CENTER, 4.0f, 6f, new iTextSharp.text.BaseColor(System.Drawing.Color.FromArgb(128, 128, 128)), 1, 1);
                                         HeaderAndFooterEvent.SetFont(BaseColor.BLACK, 12, iTextSharp.text.Font.NORMAL); //应使用在写入之前
@@ -1510,10 +1511,12 @@ namespace Report
                 re.Close();
                 re.Dispose();
                 pdfWriter.Flush();
-                // With CloseStream set, Document.Close also closes the FileStream. The temporary
-                // file must be closed here, because mergePDFFiles opens it again with PdfReader.
+                // The temporary file must be closed here, because mergePDFFiles opens it again
+                // with PdfReader and it is deleted at the end. Document.Close leaves the FileStream
+                // open, even with CloseStream set, so it is closed after it.
                 pdfWriter.CloseStream = true;
                 pdfDocument.Close();
+                pdfStream.Close();
 
                 // Order matters: the result tables come first and the template pages follow,
                 // matching the Word path, where the template body is appended after the tables.
@@ -1581,7 +1584,8 @@ namespace Report
 
             PdfReader reader;
             iTextSharp.text.Document pdfDocument = new iTextSharp.text.Document(HeaderAndFooterEvent.rect);
-            PdfWriter pdfWriter = PdfWriter.GetInstance(pdfDocument, new FileStream(outMergeFile, FileMode.Create));
+            FileStream pdfStream = new FileStream(outMergeFile, FileMode.Create);
+            PdfWriter pdfWriter = PdfWriter.GetInstance(pdfDocument, pdfStream);
             pdfDocument.Open();
             PdfContentByte cb = pdfWriter.DirectContent;
             // A fresh template for this writer. The one created in Pdf belongs to a writer that is
@@ -1622,6 +1626,8 @@ namespace Report
             // content.
             HeaderAndFooterEvent.OnCloseDocument1(pdfWriter, pdfDocument);
             pdfDocument.Close();
+            // Document.Close leaves the FileStream open, and with it the report locked.
+            pdfStream.Close();
 
         }
 

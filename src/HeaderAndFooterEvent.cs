@@ -23,10 +23,14 @@ namespace Report
         public static bool PAGE_NUMBER = false;   //是否输出页码
         public static string HeaderRight = "";    //页眉文字
         private static readonly BaseFont baseFont = BaseFont.CreateFont(BaseFont.HELVETICA, BaseFont.CP1252, false);
+        // For what Helvetica can't show, such as Chinese text of the data file: a Chinese font that
+        // the library knows (not embedded; the viewer supplies it).
+        private static readonly BaseFont chineseFont = BaseFont.CreateFont("STSong-Light", "UniGB-UCS2-H", BaseFont.NOT_EMBEDDED);
         private static Font font = new Font(baseFont, 12, Font.NORMAL, BaseColor.Black);
 
         /// <summary>
-        /// Sets the font of every later AddParagraph.
+        /// Sets the font of every later AddParagraph, and the size, style and colour of its Chinese
+        /// font.
         /// </summary>
         public static void SetFont(BaseColor color, float size, int style)
         {
@@ -35,7 +39,12 @@ namespace Report
 
         public static Paragraph AddParagraph(string text)
         {
-            return new Paragraph(text, font);
+            FontSelector selector = new FontSelector();
+            selector.AddFont(font);
+            selector.AddFont(new Font(chineseFont, font.Size, font.Style, font.Color));
+            Paragraph paragraph = new Paragraph("", font);
+            paragraph.Add(selector.Process(text));
+            return paragraph;
         }
 
         /// <summary>

@@ -1,8 +1,10 @@
 // Stand-in for Spire.Doc (not served here): the document, its sections and the objects in them.
 // SaveToFile always writes a Word (WordprocessingML) package through DocumentFormat.OpenXml,
-// whatever the FileFormat; new Document(path) reads one. All sections are written as one Word
-// section whose header and footer are those of the first.
+// whatever the FileFormat; new Document(path) reads one, and its pictures and links go with the
+// objects copied from it. All sections are written as one Word section whose header and footer
+// are those of the first.
 using System.Collections.Generic;
+using System.IO;
 using System.Linq;
 using DocumentFormat.OpenXml;
 using DocumentFormat.OpenXml.Packaging;
@@ -20,17 +22,16 @@ namespace Spire.Doc
         }
 
         /// <summary>
-        /// Reads the body of a Word package into one section.
+        /// Reads the body of a Word package into one section. The package is read from a copy in
+        /// memory and stays open, so that SaveToFile can copy the parts that the body refers to.
         /// </summary>
         public Document(string fileName)
         {
             Section section = AddSection();
-            using (WordprocessingDocument package = WordprocessingDocument.Open(fileName, false))
+            WordprocessingDocument package = WordprocessingDocument.Open(new MemoryStream(File.ReadAllBytes(fileName)), false);
+            foreach (OpenXmlElement element in package.MainDocumentPart.Document.Body.ChildElements)
             {
-                foreach (OpenXmlElement element in package.MainDocumentPart.Document.Body.ChildElements)
-                {
-                    if (!(element is W.SectionProperties)) section.Body.ChildObjects.Add(new DocumentObject(element.CloneNode(true)));
-                }
+                if (!(element is W.SectionProperties)) section.Body.ChildObjects.Add(new DocumentObject(element.CloneNode(true), package.MainDocumentPart));
             }
         }
 
@@ -50,7 +51,7 @@ namespace Spire.Doc
             using (WordprocessingDocument package = WordprocessingDocument.Create(fileName, WordprocessingDocumentType.Document))
             {
                 MainDocumentPart main = package.AddMainDocumentPart();
-                W.Body body = new W.Body(Sections.SelectMany(s => s.Body.ChildObjects).Select(o => o.Element.CloneNode(true)));
+                W.Body body = new W.Body(Sections.SelectMany(s => s.Body.ChildObjects).Select(o => o.CopyTo(main)));
                 // Word needs a paragraph in every cell, also in the cells that a short block leaves empty.
                 foreach (W.TableCell cell in body.Descendants<W.TableCell>().Where(c => !c.Elements<W.Paragraph>().Any())) cell.Append(new W.Paragraph());
                 W.SectionProperties properties = new W.SectionProperties();
@@ -138,14 +139,43 @@ namespace Spire.Doc
     {
         internal readonly OpenXmlElement Element;
 
-        internal DocumentObject(OpenXmlElement element)
+        /// <summary>
+        /// The part of the read document whose relationships the element's ids name, else null.
+        /// </summary>
+        private readonly MainDocumentPart source;
+
+        internal DocumentObject(OpenXmlElement element, MainDocumentPart source = null)
         {
             Element = element;
+            this.source = source;
         }
 
         public DocumentObject Clone()
         {
-            return new DocumentObject(Element.CloneNode(true));
+            return new DocumentObject(Element.CloneNode(true), source);
+        }
+
+        /// <summary>
+        /// A copy of the element for the package of main, with the pictures, links and other
+        /// parts that it names in the document it was read from.
+        /// </summary>
+        internal OpenXmlElement CopyTo(MainDocumentPart main)
+        {
+            OpenXmlElement copy = Element.CloneNode(true);
+            if (source == null) return copy;
+            foreach (OpenXmlElement element in copy.Descendants().Prepend(copy))
+            {
+                foreach (OpenXmlAttribute attribute in element.GetAttributes().Where(a => a.NamespaceUri == "http://schemas.openxmlformats.org/officeDocument/2006/relationships").ToList())
+                {
+                    string id = attribute.Value;
+                    ReferenceRelationship link = source.HyperlinkRelationships.Cast<ReferenceRelationship>().Concat(source.ExternalRelationships).FirstOrDefault(r => r.Id == id);
+                    if (link is HyperlinkRelationship) id = main.AddHyperlinkRelationship(link.Uri, link.IsExternal).Id;
+                    else if (link != null) id = main.AddExternalRelationship(link.RelationshipType, link.Uri).Id;
+                    else id = main.GetIdOfPart(main.AddPart(source.GetPartById(id)));
+                    element.SetAttribute(new OpenXmlAttribute(attribute.Prefix, attribute.LocalName, attribute.NamespaceUri, id));
+                }
+            }
+            return copy;
         }
     }
 }

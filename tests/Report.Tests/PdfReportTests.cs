@@ -19,11 +19,12 @@ namespace Report.Tests
             var pages = ReportRun.PdfPages(Path.Combine(dir, "RYW.pdf"));
             Assert.Equal(new[]
             {
-                header + " SYSTEM DATA Item Value Unit Flow 12 m3/h PUMP Name P-1 Head 30 1 / 3",
+                header + " SYSTEM DATA Item Value Unit Flow 12 m3/h PUMP Name 泵P-1 Head 30 1 / 3",
                 header + " Template page one 2 / 3",
                 header + " Template page two 3 / 3",
             }, pages);
             Assert.Equal(new[] { "RYW.pdf", "data.dat", "template.doc", "template.pdf" }, Directory.GetFiles(dir).Select(Path.GetFileName).OrderBy(f => f, StringComparer.Ordinal));
+            File.Open(Path.Combine(dir, "RYW.pdf"), FileMode.Open, FileAccess.ReadWrite, FileShare.None).Dispose();   // closed, not locked
         }
 
         [Fact]

@@ -39,7 +39,7 @@ kkkk
 2
 PUMP
 Name
-P-1
+泵P-1
 Head
 30
 ";
