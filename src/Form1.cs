@@ -166,7 +166,7 @@ namespace Report
             string wjm = null;   // .dat 中第三行 word路径   
             string SKspoolFilename = null;  //数据文件
             String HBspoolFilename = null;  //模板文件
-            int inut = 0;
+            int titleCount = 0;
             int pipeDataDone = 0;   //Pipe Data表是否已输出
             //进度条初始
             progressBar1.Minimum = 0;
@@ -261,7 +261,7 @@ namespace Report
                 Section w1Sec = lastDoc.AddSection();  //添加一个节
                 
                 // The first title is written into this paragraph. Later titles open their own
-                // paragraphs, as controlled by inut.
+                // paragraphs, as controlled by titleCount.
                 Paragraph w1Para = w1Sec.AddParagraph();
                 progressBar1.Value = 5;
                 label1.Text = "3%";
@@ -278,8 +278,8 @@ namespace Report
                 //循环创建表格
                 StreamReader re = new StreamReader(SKspoolFilename, Encoding.Default); //读取文件
                 string lineStr = "";
-                String progvb = "10%";
-                int gfdg = 15;
+                String progressText = "10%";
+                int progress = 15;
                 Spire.Doc.Table dataTable1 = null;
                 // Peek returns -1 at the end of the file. The loop also stops if the next
                 // character is a NUL, since Peek then returns 0.
@@ -291,10 +291,10 @@ namespace Report
                     if (lineStr != "kkkk") lineStr = re.ReadLine();
                     // Progress rises by one per outer pass, from 15 up to a cap of 95. Long files
                     // stay at 95 until saving starts.
-                    if (gfdg != 95)
+                    if (progress != 95)
                     {
-                        progvb = gfdg + "%";
-                        gfdg++;
+                        progressText = progress + "%";
+                        progress++;
                     }                        
                     // Each block is laid out as the marker line, then the row count, the column
                     // count, the title, and x × y cell lines read row by row. The first row is the
@@ -375,40 +375,40 @@ namespace Report
                                 if (j != 1) dt.Rows.Add(newRow);  //添加行
                             }
                             //数据全部读取完成，开始判断是否有Pipw SCH
-                            bool bls = lb.Exists(t => t.Trim().Equals("Pipe SCH"));
-                            if (bls == true)
+                            bool hasPipeSch = lb.Exists(t => t.Trim().Equals("Pipe SCH"));
+                            if (hasPipeSch == true)
                             {
                                 //解析数据
-                                int indexx = lb.FindIndex(t => t.Trim().Equals("Pipe SCH"));
-                                List<string> thgrf = new List<string>();                            
+                                int pipeSchIndex = lb.FindIndex(t => t.Trim().Equals("Pipe SCH"));
+                                List<string> pipeTypes = new List<string>();                            
                                 foreach (DataRow dtRow in dt.Rows)
                                 {
-                                    string dds = dtRow[indexx] == null ? "" : dtRow[indexx].ToString();
-                                    if (!String.IsNullOrEmpty(dds)) thgrf.Add(dds);                              
+                                    string pipeType = dtRow[pipeSchIndex] == null ? "" : dtRow[pipeSchIndex].ToString();
+                                    if (!String.IsNullOrEmpty(pipeType)) pipeTypes.Add(pipeType);                              
                                 }
                                 // Distinct keeps the order of first appearance, which fixes the
                                 // letter order used below.
-                                thgrf = thgrf.Distinct().ToList();
+                                pipeTypes = pipeTypes.Distinct().ToList();
                                 // Exactly one pipe type: the Pipe Data table states it for all
                                 // pipes and the column is dropped. No values at all, or several,
                                 // fall to the coded branch.
-                                if (thgrf.Count == 1)
+                                if (pipeTypes.Count == 1)
                                 {
                                     //如果相同则进入
                                     
                                     if (pipeDataDone == 0)
                                     {
                                         pipeDataDone = 1;
-                                        // inut counts titles already written. The first title goes
+                                        // titleCount counts titles already written. The first title goes
                                         // into the paragraph created with the section; each later
                                         // one gets a new paragraph that starts with a line break.
-                                        if (inut != 0)
+                                        if (titleCount != 0)
                                         {
                                             w1Para = w1Sec.AddParagraph();
                                             w1Para.AppendBreak(BreakType.LineBreak);
                                         }
                                         w1Para.AppendText("Pipe Data");
-                                        inut++;
+                                        titleCount++;
                                         foreach (object item1 in w1Para.Items)
                                         {
                                             if (item1 is TextRange)
@@ -428,13 +428,13 @@ namespace Report
                                             dataTable1.Rows[xs].Height = 13;
                                             for (int ys = 0; ys < 2; ys++)
                                             {
-                                                string hzzdry = "";
-                                                if (xs == 0 && ys == 0) hzzdry = "Pipe Type";
-                                                if (xs == 0 && ys == 1) hzzdry = thgrf[0];
-                                                if (xs == 1 && ys == 0) hzzdry = "Scope";
-                                                if (xs == 1 && ys == 1) hzzdry = "All Pipes";
+                                                string cellText = "";
+                                                if (xs == 0 && ys == 0) cellText = "Pipe Type";
+                                                if (xs == 0 && ys == 1) cellText = pipeTypes[0];
+                                                if (xs == 1 && ys == 0) cellText = "Scope";
+                                                if (xs == 1 && ys == 1) cellText = "All Pipes";
                                                 w1Para = dataTable1.Rows[xs].Cells[ys].AddParagraph();
-                                                TextRange text = w1Para.AppendText(hzzdry);
+                                                TextRange text = w1Para.AppendText(cellText);
                                                 text.CharacterFormat.FontSize = 12;
                                                 dataTable1.Rows[xs].Cells[ys].CellFormat.VerticalAlignment = VerticalAlignment.Middle; //垂直居中
                                                 w1Para.Format.HorizontalAlignment = HorizontalAlignment.Center; //设置段落的水平对齐方式
@@ -442,13 +442,13 @@ namespace Report
                                             }
                                         }
                                     }
-                                    if (inut != 0)
+                                    if (titleCount != 0)
                                     {
                                         w1Para = w1Sec.AddParagraph();
                                         w1Para.AppendBreak(BreakType.LineBreak);
                                     }
                                     w1Para.AppendText(biaoti1);
-                                    inut++;
+                                    titleCount++;
                                     foreach (object item1 in w1Para.Items)
                                     {
                                         if (item1 is TextRange)
@@ -504,11 +504,11 @@ namespace Report
                                         {
                                             // columnsIndex advances only for kept columns, so the
                                             // cells after the skipped one move left by one.
-                                            if (j != indexx)
+                                            if (j != pipeSchIndex)
                                             {
-                                                string fsd1 = dt.Rows[i][j] == null ? "" : dt.Rows[i][j].ToString();
+                                                string cellText = dt.Rows[i][j] == null ? "" : dt.Rows[i][j].ToString();
                                                 w1Para = dataTable1.Rows[i + 1].Cells[columnsIndex].AddParagraph();
-                                                TextRange text = w1Para.AppendText(fsd1);
+                                                TextRange text = w1Para.AppendText(cellText);
                                                 text.CharacterFormat.FontSize = 12;
                                                 dataTable1.Rows[i + 1].Cells[columnsIndex].CellFormat.VerticalAlignment = VerticalAlignment.Middle; //垂直居中
                                                 w1Para.Format.HorizontalAlignment = HorizontalAlignment.Center; //设置段落的水平对齐方式
@@ -524,27 +524,27 @@ namespace Report
                                 {
                                     //如果不相同进入
                                     
-                                    string[] sg5 = new string[] { "A", "B", "C", "D", "E", "F", "G", "H", "I", "J", "K", "L", "M", "N", "O", "P", "Q", "R", "S", "T", "U", "V", "W", "X", "Y", "Z" };
-                                    // Codes follow the order in thgrf: the first distinct value
+                                    string[] letters = new string[] { "A", "B", "C", "D", "E", "F", "G", "H", "I", "J", "K", "L", "M", "N", "O", "P", "Q", "R", "S", "T", "U", "V", "W", "X", "Y", "Z" };
+                                    // Codes follow the order in pipeTypes: the first distinct value
                                     // gets "A", the second "B", and so on. For example, P1, P2, P1
                                     // maps P1 to A and P2 to B. More than 26 distinct values makes
-                                    // sg5[e3] throw IndexOutOfRangeException, which ends the
+                                    // letters[i] throw IndexOutOfRangeException, which ends the
                                     // export in the catch at the bottom.
-                                    Dictionary<string, string> dlh = new Dictionary<string, string>();
-                                    for (int e3 = 0; e3 < thgrf.Count; e3++)
+                                    Dictionary<string, string> pipeCodes = new Dictionary<string, string>();
+                                    for (int i = 0; i < pipeTypes.Count; i++)
                                     {
-                                        dlh.Add(thgrf[e3], sg5[e3]);
+                                        pipeCodes.Add(pipeTypes[i], letters[i]);
                                     }
                                     if (pipeDataDone == 0)
                                     {
                                         pipeDataDone = 1;
-                                        if (inut != 0)
+                                        if (titleCount != 0)
                                         {
                                             w1Para = w1Sec.AddParagraph();
                                             w1Para.AppendBreak(BreakType.LineBreak);
                                         }
                                         w1Para.AppendText("Pipe Data");
-                                        inut++;
+                                        titleCount++;
                                         foreach (object item1 in w1Para.Items)
                                         {
                                             if (item1 is TextRange)
@@ -557,15 +557,15 @@ namespace Report
                                         dataTable1 = new Spire.Doc.Table(lastDoc);                                         
                                         dataTable1 = w1Sec.AddTable(true); //创建boole格式表               
                                         // One heading row, plus one row per distinct pipe type.
-                                        dataTable1.ResetCells(1 + thgrf.Count, 2);//行列
+                                        dataTable1.ResetCells(1 + pipeTypes.Count, 2);//行列
                                         dataTable1.Rows[0].Height = 13;
                                         for (int xs = 0; xs < 2; xs++)
                                         {
-                                            string hzzdry = "";
-                                            if (xs == 0) hzzdry = "Pipe Type";
-                                            else hzzdry = "Pipe Code";
+                                            string cellText = "";
+                                            if (xs == 0) cellText = "Pipe Type";
+                                            else cellText = "Pipe Code";
                                             w1Para = dataTable1.Rows[0].Cells[xs].AddParagraph();
-                                            TextRange text = w1Para.AppendText(hzzdry);
+                                            TextRange text = w1Para.AppendText(cellText);
                                             text.CharacterFormat.FontSize = 12;
                                             dataTable1.Rows[0].Cells[xs].CellFormat.VerticalAlignment = VerticalAlignment.Middle; //垂直居中
                                             w1Para.Format.HorizontalAlignment = HorizontalAlignment.Center; //设置段落的水平对齐方式
@@ -576,18 +576,18 @@ namespace Report
                                             dataTable1.Rows[0].IsHeader = true;  //是否重复标题行
                                         }
                                         int indexRow = 1;
-                                        foreach (KeyValuePair<string, string> var in dlh)
+                                        foreach (KeyValuePair<string, string> var in pipeCodes)
                                         {
-                                            string hzzdry = var.Key;
+                                            string cellText = var.Key;
                                             w1Para = dataTable1.Rows[indexRow].Cells[0].AddParagraph();
-                                            TextRange text = w1Para.AppendText(hzzdry);
+                                            TextRange text = w1Para.AppendText(cellText);
                                             text.CharacterFormat.FontSize = 12;
                                             dataTable1.Rows[indexRow].Cells[0].CellFormat.VerticalAlignment = VerticalAlignment.Middle; //垂直居中
                                             w1Para.Format.HorizontalAlignment = HorizontalAlignment.Center; //设置段落的水平对齐方式
                                             text.CharacterFormat.FontName = "等线";
-                                            hzzdry = var.Value;
+                                            cellText = var.Value;
                                             w1Para = dataTable1.Rows[indexRow].Cells[1].AddParagraph();
-                                            text = w1Para.AppendText(hzzdry);
+                                            text = w1Para.AppendText(cellText);
                                             text.CharacterFormat.FontSize = 12;
                                             dataTable1.Rows[indexRow].Cells[1].CellFormat.VerticalAlignment = VerticalAlignment.Middle; //垂直居中
                                             w1Para.Format.HorizontalAlignment = HorizontalAlignment.Center; //设置段落的水平对齐方式
@@ -595,13 +595,13 @@ namespace Report
                                             indexRow++;
                                         }
                                     }
-                                    if (inut != 0)
+                                    if (titleCount != 0)
                                     {
                                         w1Para = w1Sec.AddParagraph();
                                         w1Para.AppendBreak(BreakType.LineBreak);
                                     }
                                     w1Para.AppendText(biaoti1);
-                                    inut++;
+                                    titleCount++;
                                     foreach (object item1 in w1Para.Items)
                                     {
                                         if (item1 is TextRange)
@@ -626,9 +626,9 @@ namespace Report
                                             dataTable1.Rows[0].Cells[i].Width = widthe1[i];
                                         dataTable1.Rows[0].Height = 13;
                                         w1Para = dataTable1.Rows[0].Cells[i].AddParagraph();
-                                        string jdsf = lb[i];
-                                        if (lb[i].Trim().Equals("Pipe SCH")) jdsf = "Pipe Code";
-                                        TextRange text = w1Para.AppendText(jdsf);
+                                        string heading = lb[i];
+                                        if (lb[i].Trim().Equals("Pipe SCH")) heading = "Pipe Code";
+                                        TextRange text = w1Para.AppendText(heading);
                                         text.CharacterFormat.FontSize = 12;
                                         dataTable1.Rows[0].Cells[i].CellFormat.VerticalAlignment = VerticalAlignment.Middle; //垂直居中
                                         w1Para.Format.HorizontalAlignment = HorizontalAlignment.Center; //设置段落的水平对齐方式
@@ -649,15 +649,15 @@ namespace Report
                                         {
                                             if (widthe1.Length > 0)
                                                 dataTable1.Rows[i + 1].Cells[j].Width = widthe1[j];
-                                            string fsd1 = dt.Rows[i][j] == null ? "" : dt.Rows[i][j].ToString();
+                                            string cellText = dt.Rows[i][j] == null ? "" : dt.Rows[i][j].ToString();
                                             // Every non-empty value in this column is a key in
-                                            // dlh, because thgrf was collected from the same
+                                            // pipeCodes, because pipeTypes was collected from the same
                                             // column. The lookup can therefore only fail for an
                                             // empty cell, and empty cells are skipped.
-                                            if (j == indexx && !String.IsNullOrEmpty(fsd1))
-                                                fsd1 = dlh[fsd1];
+                                            if (j == pipeSchIndex && !String.IsNullOrEmpty(cellText))
+                                                cellText = pipeCodes[cellText];
                                             w1Para = dataTable1.Rows[i + 1].Cells[j].AddParagraph();
-                                            TextRange text = w1Para.AppendText(fsd1);
+                                            TextRange text = w1Para.AppendText(cellText);
                                             text.CharacterFormat.FontSize = 12;
                                             dataTable1.Rows[i + 1].Cells[j].CellFormat.VerticalAlignment = VerticalAlignment.Middle; //垂直居中
                                             w1Para.Format.HorizontalAlignment = HorizontalAlignment.Center; //设置段落的水平对齐方式
@@ -672,13 +672,13 @@ namespace Report
                             {
                                 // A PIPING RESULTS DATA table without a Pipe SCH column. It is
                                 // written from the buffered rows with no columns changed.
-                                if (inut != 0)
+                                if (titleCount != 0)
                                 {
                                     w1Para = w1Sec.AddParagraph();
                                     w1Para.AppendBreak(BreakType.LineBreak);
                                 }
                                 w1Para.AppendText(biaoti1);
-                                inut++;
+                                titleCount++;
                                 foreach (object item1 in w1Para.Items)
                                 {
                                     if (item1 is TextRange)
@@ -717,9 +717,9 @@ namespace Report
                                     dataTable1.Rows[i + 1].Height = 13;
                                     for (int j = 0; j < dt.Columns.Count; j++)
                                     {
-                                        string fsd1 = dt.Rows[i][j] == null ? "" : dt.Rows[i][j].ToString();
+                                        string cellText = dt.Rows[i][j] == null ? "" : dt.Rows[i][j].ToString();
                                         w1Para = dataTable1.Rows[i + 1].Cells[j].AddParagraph();
-                                        TextRange text = w1Para.AppendText(fsd1);
+                                        TextRange text = w1Para.AppendText(cellText);
                                         text.CharacterFormat.FontSize = 12;
                                         dataTable1.Rows[i + 1].Cells[j].CellFormat.VerticalAlignment = VerticalAlignment.Middle; //垂直居中
                                         w1Para.Format.HorizontalAlignment = HorizontalAlignment.Center; //设置段落的水平对齐方式
@@ -734,13 +734,13 @@ namespace Report
                         }
                         else
                         {
-                            if (inut != 0)
+                            if (titleCount != 0)
                             {
                                 w1Para = w1Sec.AddParagraph();
                                 w1Para.AppendBreak(BreakType.LineBreak);
                             }
                             w1Para.AppendText(biaoti1);
-                            inut++;
+                            titleCount++;
                             foreach (object item1 in w1Para.Items)
                             {
                                 if (item1 is TextRange)
@@ -817,15 +817,15 @@ namespace Report
                                 }
                             }
                         }
-                        progressBar1.Value = gfdg;
-                        label1.Text = progvb;
+                        progressBar1.Value = progress;
+                        label1.Text = progressText;
                         label1.Refresh();
                         progressBar1.Refresh();
                         
                     }
                 }
                 progressBar1.Value = 95;
-                label1.Text = progvb;
+                label1.Text = progressText;
                 label1.Refresh();
                 progressBar1.Refresh();
                 // Closed before the merge. The data copy is deleted at the end, once everything
@@ -860,22 +860,22 @@ namespace Report
                     if (doc1.Sections.Count > 0)
                     {
                         Section firstSec = doc1.Sections[0];
-                        HeaderFooter header11o = firstSec.HeadersFooters.Header;
-                        Paragraph hfParaphrase1 = header11o.AddParagraph();
+                        HeaderFooter header = firstSec.HeadersFooters.Header;
+                        Paragraph headerParagraph = header.AddParagraph();
                         // The header shows the report title and today's date in yyyy-MM-dd form.
-                        TextRange tr11 = hfParaphrase1.AppendText(" HYDRAULIC CALCULATIONS REPORTS  " + DateTime.Now.ToString("yyyy-MM-dd"));
-                        tr11.CharacterFormat.FontSize = 10;
-                        hfParaphrase1.Format.HorizontalAlignment = HorizontalAlignment.Right;
+                        TextRange textRange = headerParagraph.AppendText(" HYDRAULIC CALCULATIONS REPORTS  " + DateTime.Now.ToString("yyyy-MM-dd"));
+                        textRange.CharacterFormat.FontSize = 10;
+                        headerParagraph.Format.HorizontalAlignment = HorizontalAlignment.Right;
 
-                        HeaderFooter footer11o = firstSec.HeadersFooters.Footer;
-                        Paragraph hfParaphrase4 = footer11o.AddParagraph();
+                        HeaderFooter footer = firstSec.HeadersFooters.Footer;
+                        Paragraph footerParagraph = footer.AddParagraph();
                         // The page field and the total-pages field are updated when the document
                         // is opened, producing a footer such as "3 / 12".
-                        hfParaphrase4.AppendField("Page", FieldType.FieldPage);
-                        tr11 = hfParaphrase4.AppendText(" / ");
-                        tr11.CharacterFormat.FontSize = 10;
-                        hfParaphrase4.AppendField("totalPage", FieldType.FieldNumPages);
-                        hfParaphrase4.Format.HorizontalAlignment = HorizontalAlignment.Center; //设置段落的水平对齐方式
+                        footerParagraph.AppendField("Page", FieldType.FieldPage);
+                        textRange = footerParagraph.AppendText(" / ");
+                        textRange.CharacterFormat.FontSize = 10;
+                        footerParagraph.AppendField("totalPage", FieldType.FieldNumPages);
+                        footerParagraph.Format.HorizontalAlignment = HorizontalAlignment.Center; //设置段落的水平对齐方式
                         
                     }
                 }
@@ -890,8 +890,8 @@ namespace Report
                 progressBar1.Refresh();
                 // Final file name. For example, "C:\o\R.doc" gives "C:\o\RYW.doc". It is the only
                 // file kept.
-                string wjName880=wjm.Substring(0,wjm.Length-4) + "YW.doc";
-                doc1.SaveToFile(wjName880, Spire.Doc.FileFormat.Doc);  //保存
+                string reportFileName=wjm.Substring(0,wjm.Length-4) + "YW.doc";
+                doc1.SaveToFile(reportFileName, Spire.Doc.FileFormat.Doc);  //保存
                 doc1.Close();
                 // The timer is disabled before Process.Start and before any message box. A modal
                 // box keeps pumping messages, so an enabled timer would raise Tick again and
@@ -899,12 +899,12 @@ namespace Report
                 timer1.Enabled = false;
                 try
                 {
-                    if (File.Exists(wjName880))
+                    if (File.Exists(reportFileName))
                     {
 
                         // Opens the report with the program associated with .doc. A failure here
                         // is reported, but the file stays written.
-                        Process.Start(wjName880);
+                        Process.Start(reportFileName);
                     }
                 }
                 catch
@@ -1034,7 +1034,7 @@ namespace Report
             try
             {
                 // Merge target. For example, "C:\o\R.pdf" gives "C:\o\RYW.pdf".
-                string wjName11 = wjm.Substring(0, wjm.Length - 4) + "YW.pdf";
+                string reportFileName = wjm.Substring(0, wjm.Length - 4) + "YW.pdf";
                 if (File.Exists(wjname2))
                 {
                     File.Delete(wjname2);
@@ -1074,8 +1074,8 @@ namespace Report
                 //循环创建表格
                 StreamReader re = new StreamReader(SKspoolFilename, Encoding.Default); //读取文件
                 string lineStr = "";
-                String progvb = "10%";
-                int gfdg = 15;
+                String progressText = "10%";
+                int progress = 15;
                 // Set once before the first paragraph or cell is created. Every later switch to
                 // white is paired with a switch back to this black.
                 HeaderAndFooterEvent.SetFont(BaseColor.BLACK, 12, iTextSharp.text.Font.NORMAL); //应使用在写入之前
@@ -1083,10 +1083,10 @@ namespace Report
                 while (re.Peek() > 0)
                 {
                     if (lineStr != "kkkk") lineStr = re.ReadLine();
-                    if (gfdg != 95)
+                    if (progress != 95)
                     {
-                        progvb = gfdg + "%";
-                        gfdg++;
+                        progressText = progress + "%";
+                        progress++;
                     }
                     if (lineStr == "kkkk")
                     {
@@ -1152,19 +1152,19 @@ namespace Report
                                 if (j != 1) dt.Rows.Add(newRow);  //添加行
                             }
                             //数据全部读取完成，开始判断是否有Pipw SCH
-                            bool bls = lb.Exists(t => t.Trim().Equals("Pipe SCH"));
-                            if (bls == true)
+                            bool hasPipeSch = lb.Exists(t => t.Trim().Equals("Pipe SCH"));
+                            if (hasPipeSch == true)
                             {
                                 //解析数据
-                                int indexx = lb.FindIndex(t => t.Trim().Equals("Pipe SCH"));
-                                List<string> thgrf = new List<string>();
+                                int pipeSchIndex = lb.FindIndex(t => t.Trim().Equals("Pipe SCH"));
+                                List<string> pipeTypes = new List<string>();
                                 foreach (DataRow dtRow in dt.Rows)
                                 {
-                                    string dds = dtRow[indexx] == null ? "" : dtRow[indexx].ToString();
-                                    if (!String.IsNullOrEmpty(dds)) thgrf.Add(dds);
+                                    string pipeType = dtRow[pipeSchIndex] == null ? "" : dtRow[pipeSchIndex].ToString();
+                                    if (!String.IsNullOrEmpty(pipeType)) pipeTypes.Add(pipeType);
                                 }
-                                thgrf = thgrf.Distinct().ToList();
-                                if (thgrf.Count == 1)
+                                pipeTypes = pipeTypes.Distinct().ToList();
+                                if (pipeTypes.Count == 1)
                                 {
                                     //如果相同则进入
                                     if (pipeDataDone == 0)
@@ -1190,12 +1190,12 @@ namespace Report
                                         {
                                             for (int ys = 0; ys < 2; ys++)
                                             {
-                                                string hzzdry = "";
-                                                if (xs == 0 && ys == 0) hzzdry = "Pipe Type";
-                                                if (xs == 0 && ys == 1) hzzdry = thgrf[0];
-                                                if (xs == 1 && ys == 0) hzzdry = "Scope";
-                                                if (xs == 1 && ys == 1) hzzdry = "All Pipes";
-                                                dataTable1.AddCell(PdfCell(hzzdry, iTextSharp.text.Element.ALIGN_CENTER, iTextSharp.text.Element.ALIGN_CENTER, 4.0f, 6f, BaseColor.WHITE, 1, 1));
+                                                string cellText = "";
+                                                if (xs == 0 && ys == 0) cellText = "Pipe Type";
+                                                if (xs == 0 && ys == 1) cellText = pipeTypes[0];
+                                                if (xs == 1 && ys == 0) cellText = "Scope";
+                                                if (xs == 1 && ys == 1) cellText = "All Pipes";
+                                                dataTable1.AddCell(PdfCell(cellText, iTextSharp.text.Element.ALIGN_CENTER, iTextSharp.text.Element.ALIGN_CENTER, 4.0f, 6f, BaseColor.WHITE, 1, 1));
                                             }
                                         }
                                         dataTable1.HeadersInEvent = false; //重复表头
@@ -1239,9 +1239,9 @@ namespace Report
                                                 // header cell is created, then set back to black, so
                                                 // the body cells made afterwards have black text.
                                                 HeaderAndFooterEvent.SetFont(BaseColor.WHITE, 12, iTextSharp.text.Font.NORMAL); //应使用在写入之前
-                                                PdfPCell cell1o = PdfCell(lb[i], iTextSharp.text.Element.ALIGN_CENTER, iTextSharp.text.Element.ALIGN_CENTER, 4.0f, 6f, new iTextSharp.text.BaseColor(System.Drawing.Color.FromArgb(128, 128, 128)), 1, 1);
+                                                PdfPCell headingCell = PdfCell(lb[i], iTextSharp.text.Element.ALIGN_CENTER, iTextSharp.text.Element.ALIGN_CENTER, 4.0f, 6f, new iTextSharp.text.BaseColor(System.Drawing.Color.FromArgb(128, 128, 128)), 1, 1);
                                                 HeaderAndFooterEvent.SetFont(BaseColor.BLACK, 12, iTextSharp.text.Font.NORMAL); //应使用在写入之前
-                                                dataTable1.AddCell(cell1o);
+                                                dataTable1.AddCell(headingCell);
                                             }
                                             else dataTable1.AddCell(PdfCell(lb[i], iTextSharp.text.Element.ALIGN_CENTER, iTextSharp.text.Element.ALIGN_CENTER, 4.0f, 6f, BaseColor.WHITE, 1, 1));
                                         }
@@ -1252,10 +1252,10 @@ namespace Report
 
                                         for (int j = 0; j < dt.Columns.Count; j++)
                                         {
-                                            if (j != indexx)
+                                            if (j != pipeSchIndex)
                                             {
-                                                string fsd1 = dt.Rows[i][j] == null ? "" : dt.Rows[i][j].ToString();
-                                                dataTable1.AddCell(PdfCell(fsd1, iTextSharp.text.Element.ALIGN_CENTER, iTextSharp.text.Element.ALIGN_CENTER, 4.0f, 6f, BaseColor.WHITE, 1, 1));
+                                                string cellText = dt.Rows[i][j] == null ? "" : dt.Rows[i][j].ToString();
+                                                dataTable1.AddCell(PdfCell(cellText, iTextSharp.text.Element.ALIGN_CENTER, iTextSharp.text.Element.ALIGN_CENTER, 4.0f, 6f, BaseColor.WHITE, 1, 1));
                                             }
                                         }
 
@@ -1269,14 +1269,14 @@ namespace Report
                                 else
                                 {
                                     //如果不相同进入
-                                    string[] sg5 = new string[] { "A", "B", "C", "D", "E", "F", "G", "H", "I", "J", "K", "L", "M", "N", "O", "P", "Q", "R", "S", "T", "U", "V", "W", "X", "Y", "Z" };
-                                    Dictionary<string, string> dlh = new Dictionary<string, string>();
-                                    for (int e3 = 0; e3 < thgrf.Count; e3++)
+                                    string[] letters = new string[] { "A", "B", "C", "D", "E", "F", "G", "H", "I", "J", "K", "L", "M", "N", "O", "P", "Q", "R", "S", "T", "U", "V", "W", "X", "Y", "Z" };
+                                    Dictionary<string, string> pipeCodes = new Dictionary<string, string>();
+                                    for (int i = 0; i < pipeTypes.Count; i++)
                                     {
                                         // Same letter coding as the Word path. A 27th distinct
                                         // value throws IndexOutOfRangeException and the export
                                         // stops in the final catch.
-                                        dlh.Add(thgrf[e3], sg5[e3]);
+                                        pipeCodes.Add(pipeTypes[i], letters[i]);
                                     }
                                     if (pipeDataDone == 0)
                                     {
@@ -1294,18 +1294,18 @@ namespace Report
                                         dataTable1.LockedWidth = true;
                                         for (int xs = 0; xs < 2; xs++)
                                         {
-                                            string hzzdry = "";
-                                            if (xs == 0) hzzdry = "Pipe Type";
-                                            else hzzdry = "Pipe Code";
+                                            string cellText = "";
+                                            if (xs == 0) cellText = "Pipe Type";
+                                            else cellText = "Pipe Code";
                                             // Same white-then-black switch, so that only the two
                                             // heading cells of the Pipe Data table are white on
                                             // gray.
                                             HeaderAndFooterEvent.SetFont(BaseColor.WHITE, 12, iTextSharp.text.Font.NORMAL); //应使用在写入之前
-                                            PdfPCell cell1o = PdfCell(hzzdry, iTextSharp.text.Element.ALIGN_CENTER, iTextSharp.text.Element.ALIGN_CENTER, 4.0f, 6f, new iTextSharp.text.BaseColor(System.Drawing.Color.FromArgb(128, 128, 128)), 1, 1);
+                                            PdfPCell headingCell = PdfCell(cellText, iTextSharp.text.Element.ALIGN_CENTER, iTextSharp.text.Element.ALIGN_CENTER, 4.0f, 6f, new iTextSharp.text.BaseColor(System.Drawing.Color.FromArgb(128, 128, 128)), 1, 1);
                                             HeaderAndFooterEvent.SetFont(BaseColor.BLACK, 12, iTextSharp.text.Font.NORMAL); //应使用在写入之前
-                                            dataTable1.AddCell(cell1o);
+                                            dataTable1.AddCell(headingCell);
                                         }
-                                        foreach (KeyValuePair<string, string> var in dlh)
+                                        foreach (KeyValuePair<string, string> var in pipeCodes)
                                         {
                                             dataTable1.AddCell(PdfCell(var.Key, iTextSharp.text.Element.ALIGN_CENTER, iTextSharp.text.Element.ALIGN_CENTER, 4.0f, 6f, BaseColor.WHITE, 1, 1));
                                             dataTable1.AddCell(PdfCell(var.Value, iTextSharp.text.Element.ALIGN_CENTER, iTextSharp.text.Element.ALIGN_CENTER, 4.0f, 6f, BaseColor.WHITE, 1, 1));
@@ -1338,12 +1338,12 @@ namespace Report
                                     }
                                     for (int i = 0; i < lb.Count; i++)
                                     {
-                                        string jdsf = lb[i];
-                                        if (lb[i].Trim().Equals("Pipe SCH")) jdsf = "Pipe Code";
+                                        string heading = lb[i];
+                                        if (lb[i].Trim().Equals("Pipe SCH")) heading = "Pipe Code";
                                         HeaderAndFooterEvent.SetFont(BaseColor.WHITE, 12, iTextSharp.text.Font.NORMAL); //应使用在写入之前
-                                        PdfPCell cell1o = PdfCell(jdsf, iTextSharp.text.Element.ALIGN_CENTER, iTextSharp.text.Element.ALIGN_CENTER, 4.0f, 6f, new iTextSharp.text.BaseColor(System.Drawing.Color.FromArgb(128, 128, 128)), 1, 1);
+                                        PdfPCell headingCell = PdfCell(heading, iTextSharp.text.Element.ALIGN_CENTER, iTextSharp.text.Element.ALIGN_CENTER, 4.0f, 6f, new iTextSharp.text.BaseColor(System.Drawing.Color.FromArgb(128, 128, 128)), 1, 1);
                                         HeaderAndFooterEvent.SetFont(BaseColor.BLACK, 12, iTextSharp.text.Font.NORMAL); //应使用在写入之前
-                                        dataTable1.AddCell(cell1o);
+                                        dataTable1.AddCell(headingCell);
 
                                     }
 
@@ -1351,10 +1351,10 @@ namespace Report
                                     {
                                         for (int j = 0; j < dt.Columns.Count; j++)
                                         {
-                                            string fsd1 = dt.Rows[i][j] == null ? "" : dt.Rows[i][j].ToString();
-                                            if (j == indexx && !String.IsNullOrEmpty(fsd1))
-                                                fsd1 = dlh[fsd1];
-                                            dataTable1.AddCell(PdfCell(fsd1, iTextSharp.text.Element.ALIGN_CENTER, iTextSharp.text.Element.ALIGN_CENTER, 4.0f, 6f, BaseColor.WHITE, 1, 1));
+                                            string cellText = dt.Rows[i][j] == null ? "" : dt.Rows[i][j].ToString();
+                                            if (j == pipeSchIndex && !String.IsNullOrEmpty(cellText))
+                                                cellText = pipeCodes[cellText];
+                                            dataTable1.AddCell(PdfCell(cellText, iTextSharp.text.Element.ALIGN_CENTER, iTextSharp.text.Element.ALIGN_CENTER, 4.0f, 6f, BaseColor.WHITE, 1, 1));
                                         }
 
 
@@ -1387,9 +1387,9 @@ namespace Report
                                     if (y != 2)
                                     {
                                         HeaderAndFooterEvent.SetFont(BaseColor.WHITE, 12, iTextSharp.text.Font.NORMAL); //应使用在写入之前
-                                        PdfPCell cell1o = PdfCell(lb[i], iTextSharp.text.Element.ALIGN_CENTER, iTextSharp.text.Element.ALIGN_CENTER, 4.0f, 6f, new iTextSharp.text.BaseColor(System.Drawing.Color.FromArgb(128, 128, 128)), 1, 1);
+                                        PdfPCell headingCell = PdfCell(lb[i], iTextSharp.text.Element.ALIGN_CENTER, iTextSharp.text.Element.ALIGN_CENTER, 4.0f, 6f, new iTextSharp.text.BaseColor(System.Drawing.Color.FromArgb(128, 128, 128)), 1, 1);
                                         HeaderAndFooterEvent.SetFont(BaseColor.BLACK, 12, iTextSharp.text.Font.NORMAL); //应使用在写入之前
-                                        dataTable1.AddCell(cell1o);
+                                        dataTable1.AddCell(headingCell);
                                     }
                                     else dataTable1.AddCell(PdfCell(lb[i], iTextSharp.text.Element.ALIGN_CENTER, iTextSharp.text.Element.ALIGN_CENTER, 4.0f, 6f, BaseColor.WHITE, 1, 1));
                                 }
@@ -1487,9 +1487,9 @@ namespace Report
                                         if (y != 2 && j == 1)
                                         {
                                             HeaderAndFooterEvent.SetFont(BaseColor.WHITE, 12, iTextSharp.text.Font.NORMAL); //应使用在写入之前
-                                            PdfPCell cell1o = PdfCell(str, iTextSharp.text.Element.ALIGN_CENTER, iTextSharp.text.Element.ALIGN_CENTER, 4.0f, 6f, new iTextSharp.text.BaseColor(System.Drawing.Color.FromArgb(128, 128, 128)), 1, 1);
+                                            PdfPCell headingCell = PdfCell(str, iTextSharp.text.Element.ALIGN_CENTER, iTextSharp.text.Element.ALIGN_CENTER, 4.0f, 6f, new iTextSharp.text.BaseColor(System.Drawing.Color.FromArgb(128, 128, 128)), 1, 1);
                                             HeaderAndFooterEvent.SetFont(BaseColor.BLACK, 12, iTextSharp.text.Font.NORMAL); //应使用在写入之前
-                                            dataTable1.AddCell(cell1o);
+                                            dataTable1.AddCell(headingCell);
                                         }
                                         else dataTable1.AddCell(PdfCell(str, iTextSharp.text.Element.ALIGN_CENTER, iTextSharp.text.Element.ALIGN_CENTER, 4.0f, 6f, BaseColor.WHITE, 1, 1));
                                     }
@@ -1501,8 +1501,8 @@ namespace Report
                             pdfDocument.Add(dataTable1);  //添加进PDF
                             dataTable1 = null;
                         }
-                        progressBar1.Value = gfdg;
-                        label1.Text = progvb;
+                        progressBar1.Value = progress;
+                        label1.Text = progressText;
                         label1.Refresh();
                         progressBar1.Refresh();
                     }
@@ -1520,11 +1520,11 @@ namespace Report
 
                 // Order matters: the result tables come first and the template pages follow,
                 // matching the Word path, where the template body is appended after the tables.
-                string[] fileList8 = new[] { wjname2, HBspoolFilename };
-                mergePDFFiles(fileList8, wjName11); //合并pdf
+                string[] fileList = new[] { wjname2, HBspoolFilename };
+                mergePDFFiles(fileList, reportFileName); //合并pdf
 
                 progressBar1.Value = 95;
-                label1.Text = progvb;
+                label1.Text = progressText;
                 label1.Refresh();
                 progressBar1.Refresh();
                 // The timer is disabled before the open attempt and any message box, so no further
@@ -1532,10 +1532,10 @@ namespace Report
                 timer1.Enabled = false;
                 try
                 {
-                    if (File.Exists(wjName11))
+                    if (File.Exists(reportFileName))
                     {
                         // Opens the merged PDF with the program associated with .pdf.
-                        Process.Start(wjName11);
+                        Process.Start(reportFileName);
                     }
                 }
                 catch
