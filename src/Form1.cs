@@ -29,7 +29,7 @@ namespace Report
         /// <summary>
         /// Chooses the exporter: 0 runs SpireWord for Word, any other value runs Pdf.
         /// </summary>
-        public int intSa = 0;    //输出word或pdf
+        public int outputFormat = 0;    //输出word或pdf
         /// <summary>
         /// Must be assigned before the form loads. Form1_Load reads radioButton1, and the tick
         /// handler reads checkBox1 and comboBox1.
@@ -50,8 +50,8 @@ namespace Report
         }
         private void Form1_Load(object sender, EventArgs e)
         {
-            if (formmain.radioButton1.Checked) intSa = 0;
-            else intSa = 1;
+            if (formmain.radioButton1.Checked) outputFormat = 0;
+            else outputFormat = 1;
             // The export runs on the first Tick rather than in Load, so the progress window is
             // shown before the work starts.
             timer1.Start();
@@ -61,10 +61,10 @@ namespace Report
         {
             try
             {
-                // intSa is fixed in Form1_Load. Both exporters catch their own exceptions and
+                // outputFormat is fixed in Form1_Load. Both exporters catch their own exceptions and
                 // return, so the sketch step below still runs after a failed export, unless the
                 // exporter has already ended the process.
-                if (intSa == 0) SpireWord();
+                if (outputFormat == 0) SpireWord();
                 else Pdf();
                 //简图
                 try
