@@ -242,7 +242,6 @@ namespace Report
                 return;
             }
             //获取文件名
-            string wjname1 = HBspoolFilename; //原始word文件名
             // Temporary document holding only the generated tables. For example, "C:\o\R.doc"
             // gives "C:\o\Rzw1ab.doc". It is deleted after the merge.
             string wjname2 = wjm.Substring(0,wjm.Length-4) + "zw1ab.doc";      //生成表格的临时word文件名
@@ -340,8 +339,7 @@ namespace Report
                                             // culture's default format. For example, "2.50"
                                             // becomes "2.5" and "1E3" becomes "1000". Non-numeric
                                             // text, including the marker, stays unchanged.
-                                            double sdd = double.Parse(str);
-                                            str = sdd.ToString();
+                                            str = double.Parse(str).ToString();
                                         }
                                         catch
                                         {
@@ -376,7 +374,7 @@ namespace Report
                             }
                             //数据全部读取完成，开始判断是否有Pipw SCH
                             bool hasPipeSch = lb.Exists(t => t.Trim().Equals("Pipe SCH"));
-                            if (hasPipeSch == true)
+                            if (hasPipeSch)
                             {
                                 //解析数据
                                 int pipeSchIndex = lb.FindIndex(t => t.Trim().Equals("Pipe SCH"));
@@ -417,8 +415,6 @@ namespace Report
                                                 (item1 as TextRange).CharacterFormat.FontName = "等线";
                                             }
                                         }
-                                        dataTable1 = null;
-                                        dataTable1 = new Spire.Doc.Table(lastDoc);                                     
                                         dataTable1 = w1Sec.AddTable(true); //创建boole格式表               
                                         // Two rows, "Pipe Type" with the single value and "Scope"
                                         // with "All Pipes".
@@ -457,8 +453,6 @@ namespace Report
                                             (item1 as TextRange).CharacterFormat.FontName = "等线";
                                         }
                                     }
-                                    dataTable1 = null;
-                                    dataTable1 = new Spire.Doc.Table(lastDoc);                                    
                                     dataTable1 = w1Sec.AddTable(true); //创建boole格式表               
 
                                     // x rows include the header row. Columns are one fewer than in
@@ -553,8 +547,6 @@ namespace Report
                                                 (item1 as TextRange).CharacterFormat.FontName = "等线";
                                             }
                                         }
-                                        dataTable1 = null;
-                                        dataTable1 = new Spire.Doc.Table(lastDoc);                                         
                                         dataTable1 = w1Sec.AddTable(true); //创建boole格式表               
                                         // One heading row, plus one row per distinct pipe type.
                                         dataTable1.ResetCells(1 + pipeTypes.Count, 2);//行列
@@ -610,8 +602,6 @@ namespace Report
                                             (item1 as TextRange).CharacterFormat.FontName = "等线";
                                         }
                                     }
-                                    dataTable1 = null;
-                                    dataTable1 = new Spire.Doc.Table(lastDoc);                                   
                                     dataTable1 = w1Sec.AddTable(true); //创建boole格式表               
 
                                     // Here all y columns are kept. The Pipe SCH heading is renamed
@@ -687,8 +677,6 @@ namespace Report
                                         (item1 as TextRange).CharacterFormat.FontName = "等线";
                                     }
                                 }
-                                dataTable1 = null;
-                                dataTable1 = new Spire.Doc.Table(lastDoc);                                 
                                 dataTable1 = w1Sec.AddTable(true); //创建boole格式表               
                                 dataTable1.ResetCells(x, y);//行列
                                 for (int i = 1; i <= y; i++)
@@ -749,8 +737,6 @@ namespace Report
                                     (item1 as TextRange).CharacterFormat.FontName = "等线";
                                 }
                             }
-                            dataTable1 = null;
-                            dataTable1 = new Spire.Doc.Table(lastDoc);                             
                             dataTable1 = w1Sec.AddTable(true); //创建boole格式表
                             dataTable1.ResetCells(x, y);//行列
                             // Fixed widths for the 9-column EQUIVALENT LENGTH table only. Other
@@ -776,8 +762,7 @@ namespace Report
                                         string str = re.ReadLine().ToString();  //表内容
                                         try
                                         {
-                                            double sdd = double.Parse(str);
-                                            str = sdd.ToString();
+                                            str = double.Parse(str).ToString();
                                         }
                                         catch
                                         {
@@ -839,7 +824,7 @@ namespace Report
 
                 //最后合成文档
                 Document doc1 = new Document(wjname2);
-                Document doc2 = new Document(wjname1);
+                Document doc2 = new Document(HBspoolFilename);
 
                 Section docSec = doc1.LastSection;
 
@@ -1123,8 +1108,7 @@ namespace Report
                                         string str = re.ReadLine().ToString();
                                         try
                                         {
-                                            double sdd = double.Parse(str);
-                                            str = sdd.ToString();
+                                            str = double.Parse(str).ToString();
                                         }
                                         catch
                                         {
@@ -1153,7 +1137,7 @@ namespace Report
                             }
                             //数据全部读取完成，开始判断是否有Pipw SCH
                             bool hasPipeSch = lb.Exists(t => t.Trim().Equals("Pipe SCH"));
-                            if (hasPipeSch == true)
+                            if (hasPipeSch)
                             {
                                 //解析数据
                                 int pipeSchIndex = lb.FindIndex(t => t.Trim().Equals("Pipe SCH"));
@@ -1451,8 +1435,7 @@ namespace Report
                                         string str = re.ReadLine().ToString();  //表内容
                                         try
                                         {
-                                            double sdd = double.Parse(str);
-                                            str = sdd.ToString();
+                                            str = double.Parse(str).ToString();
                                         }
                                         catch
                                         {

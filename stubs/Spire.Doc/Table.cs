@@ -9,10 +9,6 @@ namespace Spire.Doc
 {
     public class Table : DocumentObject
     {
-        public Table(Document document) : this(false)
-        {
-        }
-
         internal Table(bool showBorder) : base(new W.Table(new W.TableProperties()))
         {
             if (showBorder)
