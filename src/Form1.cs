@@ -475,7 +475,7 @@ namespace Report
                                             // every table below.
                                             if (y - 1 != 2)
                                             {
-                                                dataTable1.Rows[0].Cells[columnsIndex].CellFormat.BackColor = Color.FromArgb(128, 128, 128);
+                                                dataTable1.Rows[0].Cells[columnsIndex].CellFormat.BackColor = Color.Gray;
                                                 text.CharacterFormat.TextColor = Color.White;
                                                 text.CharacterFormat.Bold = true;  //加粗
                                                 // Marks the heading row to repeat at the top of each
@@ -562,7 +562,7 @@ namespace Report
                                             dataTable1.Rows[0].Cells[xs].CellFormat.VerticalAlignment = VerticalAlignment.Middle; //垂直居中
                                             w1Para.Format.HorizontalAlignment = HorizontalAlignment.Center; //设置段落的水平对齐方式
                                             text.CharacterFormat.FontName = "等线";
-                                            dataTable1.Rows[0].Cells[xs].CellFormat.BackColor = Color.FromArgb(128, 128, 128);
+                                            dataTable1.Rows[0].Cells[xs].CellFormat.BackColor = Color.Gray;
                                             text.CharacterFormat.TextColor = Color.White;
                                             text.CharacterFormat.Bold = true;  //加粗
                                             dataTable1.Rows[0].IsHeader = true;  //是否重复标题行
@@ -625,7 +625,7 @@ namespace Report
                                         text.CharacterFormat.FontName = "等线";
                                         if (y != 2)
                                         {
-                                            dataTable1.Rows[0].Cells[i].CellFormat.BackColor = Color.FromArgb(128, 128, 128);
+                                            dataTable1.Rows[0].Cells[i].CellFormat.BackColor = Color.Gray;
                                             text.CharacterFormat.TextColor = Color.White;
                                             text.CharacterFormat.Bold = true;  //加粗
                                             dataTable1.Rows[0].IsHeader = true;  //是否重复标题行
@@ -693,7 +693,7 @@ namespace Report
                                     text.CharacterFormat.FontName = "等线";
                                     if (y != 2)
                                     {
-                                        dataTable1.Rows[0].Cells[i - 1].CellFormat.BackColor = Color.FromArgb(128, 128, 128);
+                                        dataTable1.Rows[0].Cells[i - 1].CellFormat.BackColor = Color.Gray;
                                         text.CharacterFormat.TextColor = Color.White;
                                         text.CharacterFormat.Bold = true;  //加粗
                                         dataTable1.Rows[0].IsHeader = true;  //是否重复标题行
@@ -792,7 +792,7 @@ namespace Report
                                         text.CharacterFormat.FontName = "等线";
                                         if (y != 2 && j == 1)
                                         {
-                                            tr1.Cells[z1 - 1].CellFormat.BackColor = Color.FromArgb(128, 128, 128);
+                                            tr1.Cells[z1 - 1].CellFormat.BackColor = Color.Gray;
                                             text.CharacterFormat.TextColor = Color.White;
                                             text.CharacterFormat.Bold = true;  //加粗
                                             tr1.IsHeader = true;  //是否重复标题行
@@ -1223,7 +1223,7 @@ namespace Report
                                                 // header cell is created, then set back to black, so
                                                 // the body cells made afterwards have black text.
                                                 HeaderAndFooterEvent.SetFont(BaseColor.WHITE, 12, iTextSharp.text.Font.NORMAL); //应使用在写入之前
-                                                PdfPCell headingCell = PdfCell(lb[i], iTextSharp.text.Element.ALIGN_CENTER, iTextSharp.text.Element.ALIGN_CENTER, 4.0f, 6f, new iTextSharp.text.BaseColor(System.Drawing.Color.FromArgb(128, 128, 128)), 1, 1);
+                                                PdfPCell headingCell = PdfCell(lb[i], iTextSharp.text.Element.ALIGN_CENTER, iTextSharp.text.Element.ALIGN_CENTER, 4.0f, 6f, BaseColor.GRAY, 1, 1);
                                                 HeaderAndFooterEvent.SetFont(BaseColor.BLACK, 12, iTextSharp.text.Font.NORMAL); //应使用在写入之前
                                                 dataTable1.AddCell(headingCell);
                                             }
@@ -1285,7 +1285,7 @@ namespace Report
                                             // heading cells of the Pipe Data table are white on
                                             // gray.
                                             HeaderAndFooterEvent.SetFont(BaseColor.WHITE, 12, iTextSharp.text.Font.NORMAL); //应使用在写入之前
-                                            PdfPCell headingCell = PdfCell(cellText, iTextSharp.text.Element.ALIGN_CENTER, iTextSharp.text.Element.ALIGN_CENTER, 4.0f, 6f, new iTextSharp.text.BaseColor(System.Drawing.Color.FromArgb(128, 128, 128)), 1, 1);
+                                            PdfPCell headingCell = PdfCell(cellText, iTextSharp.text.Element.ALIGN_CENTER, iTextSharp.text.Element.ALIGN_CENTER, 4.0f, 6f, BaseColor.GRAY, 1, 1);
                                             HeaderAndFooterEvent.SetFont(BaseColor.BLACK, 12, iTextSharp.text.Font.NORMAL); //应使用在写入之前
                                             dataTable1.AddCell(headingCell);
                                         }
@@ -1325,7 +1325,7 @@ namespace Report
                                         string heading = lb[i];
                                         if (lb[i].Trim().Equals("Pipe SCH")) heading = "Pipe Code";
                                         HeaderAndFooterEvent.SetFont(BaseColor.WHITE, 12, iTextSharp.text.Font.NORMAL); //应使用在写入之前
-                                        PdfPCell headingCell = PdfCell(heading, iTextSharp.text.Element.ALIGN_CENTER, iTextSharp.text.Element.ALIGN_CENTER, 4.0f, 6f, new iTextSharp.text.BaseColor(System.Drawing.Color.FromArgb(128, 128, 128)), 1, 1);
+                                        PdfPCell headingCell = PdfCell(heading, iTextSharp.text.Element.ALIGN_CENTER, iTextSharp.text.Element.ALIGN_CENTER, 4.0f, 6f, BaseColor.GRAY, 1, 1);
                                         HeaderAndFooterEvent.SetFont(BaseColor.BLACK, 12, iTextSharp.text.Font.NORMAL); //应使用在写入之前
                                         dataTable1.AddCell(headingCell);
 
@@ -1371,7 +1371,7 @@ namespace Report
                                     if (y != 2)
                                     {
                                         HeaderAndFooterEvent.SetFont(BaseColor.WHITE, 12, iTextSharp.text.Font.NORMAL); //应使用在写入之前
-                                        PdfPCell headingCell = PdfCell(lb[i], iTextSharp.text.Element.ALIGN_CENTER, iTextSharp.text.Element.ALIGN_CENTER, 4.0f, 6f, new iTextSharp.text.BaseColor(System.Drawing.Color.FromArgb(128, 128, 128)), 1, 1);
+                                        PdfPCell headingCell = PdfCell(lb[i], iTextSharp.text.Element.ALIGN_CENTER, iTextSharp.text.Element.ALIGN_CENTER, 4.0f, 6f, BaseColor.GRAY, 1, 1);
                                         HeaderAndFooterEvent.SetFont(BaseColor.BLACK, 12, iTextSharp.text.Font.NORMAL); //应使用在写入之前
                                         dataTable1.AddCell(headingCell);
                                     }
@@ -1470,7 +1470,7 @@ namespace Report
                                         if (y != 2 && j == 1)
                                         {
                                             HeaderAndFooterEvent.SetFont(BaseColor.WHITE, 12, iTextSharp.text.Font.NORMAL); //应使用在写入之前
-                                            PdfPCell headingCell = PdfCell(str, iTextSharp.text.Element.ALIGN_CENTER, iTextSharp.text.Element.ALIGN_CENTER, 4.0f, 6f, new iTextSharp.text.BaseColor(System.Drawing.Color.FromArgb(128, 128, 128)), 1, 1);
+                                            PdfPCell headingCell = PdfCell(str, iTextSharp.text.Element.ALIGN_CENTER, iTextSharp.text.Element.ALIGN_CENTER, 4.0f, 6f, BaseColor.GRAY, 1, 1);
                                             HeaderAndFooterEvent.SetFont(BaseColor.BLACK, 12, iTextSharp.text.Font.NORMAL); //应使用在写入之前
                                             dataTable1.AddCell(headingCell);
                                         }
